@@ -106,19 +106,19 @@ namespace LandaNia.Operations
                         // replace code
                         var chars = path.ToCharArray();
                         string replaced;
-                        // The fixed offsets assume a leading separator shifts both slot letters
-                        // right by one; paths shorter than 44 characters throw here.
+                        // In CLIPAV\MEDIA\01A_0012\01A_0012.MP4 the slot letters stand at 15 (folder)
+                        // and 24 (file); a leading separator shifts both right by one.
                         if (chars[0] == Path.DirectorySeparatorChar)
                         {
                             // path contains "\" (start)
-                            chars[20] = codes[i];
-                            chars[43] = codes[i];
+                            chars[16] = codes[i];
+                            chars[25] = codes[i];
                             replaced = new string(chars, 1, chars.Length - 1);
                         }
                         else
                         {
-                            chars[19] = codes[i];
-                            chars[42] = codes[i];
+                            chars[15] = codes[i];
+                            chars[24] = codes[i];
                             replaced = new string(chars, 0, chars.Length);
                         }
 

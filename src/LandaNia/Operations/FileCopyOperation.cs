@@ -5,18 +5,6 @@ using System.ComponentModel;
 
 namespace LandaNia.Operations
 {
-    // 転送状況
-    public enum FileCopyOperationStatus
-    {
-        FileCopyOperationStatusNone,
-        FileCopyOperationStatusPrepareOK,
-        FileCopyOperationStatusAlreadyCopied,
-        FileCopyOperationStatusRunning,
-        FileCopyOperationStatusComplete,
-        FileCopyOperationStatusCancelled,
-        FileCopyOperationStatusError
-    }
-
     /// <summary>
     /// Runs one file copy inside BackgroundWorker.DoWork and exposes sizes and progress under one
     /// lock, so the UI thread can poll them while the copy runs.
