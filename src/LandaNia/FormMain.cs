@@ -1869,6 +1869,8 @@ namespace LandaNia
 
 					//iを戻す
 					i--;
+					//素材数（ループを抜けた時点で1つ多い）
+					itemCount--;
 					argBuilder.Append( "-J " );
 					//結合対象の素材数＋各素材＋出力名
 					argBuilder.Append( string.Format( "-Z{0} {1} {2} ", itemCount, listA, outNameA.ToString() + ext ) );

@@ -109,7 +109,15 @@ namespace LandaNia.Tests
         public static FormMain OpenMain()
         {
             Environment.SetEnvironmentVariable("ProgramFiles", Path.Combine(Repo.Root, "stubs", "ProgramFiles"));
-            LandaNia.Properties.Settings.Default.Reset();
+            // Default settings. On Mono, Reset and the start-up Upgrade bring back what the last
+            // test saved, so the values are set here and the upgrade counts as done.
+            var settings = LandaNia.Properties.Settings.Default;
+            settings.Reset();
+            settings.IsUpgraded = true;
+            settings.IsFirstBoot = true;
+            settings.PlaybackApp = string.Empty;
+            settings.TranscodeApp = string.Empty;
+            settings.ArchiveFolders = null;
             var form = new FormMain();
             form.Show();
             Application.DoEvents();
