@@ -59,18 +59,6 @@ namespace LandaNia.Tests
             Ui.Call(form, "_ui_archiveView_DragDrop", archiveView, drag);
         }
 
-        static List<ImageItem.ImageItem> Select(ImageBrowserView view, params int[] indexes)
-        {
-            foreach (ListViewItem item in view.Items)
-            {
-                item.Selected = indexes.Contains(item.Index);
-            }
-            List<ImageItem.ImageItem> items;
-            List<string> paths;
-            view.GetSelectedItems(out items, out paths);
-            return items;
-        }
-
         [Fact]
         public void DraggedClipsAreCopiedWithMetaFilesAndListedBackLinked()
         {
@@ -82,7 +70,7 @@ namespace LandaNia.Tests
                 var archiveView = OpenWithArchive(out form, cards, archive);
                 var source = Ui.Get<ImageBrowserView>(form, "_ui_sourceView");
                 // the single clip 12, and the second segment of 13+14, which widens to its chain
-                var items = Select(source, 0, 2);
+                var items = Ui.Select(source, 0, 2);
                 Assert.Equal(new[] { "01A_0012", "01A_0013", "01A_0014" }, items.Select(i => i.Text));
 
                 using (var watcher = new DialogWatcher(form))
@@ -124,7 +112,7 @@ namespace LandaNia.Tests
                 FormMain form;
                 var archiveView = OpenWithArchive(out form, cards, archive);
                 var source = Ui.Get<ImageBrowserView>(form, "_ui_sourceView");
-                Select(source, 1, 3);
+                Ui.Select(source, 1, 3);
 
                 source.Focus();
                 Ui.Get<ToolStripMenuItem>(form, "CopyToolStripMenuItem").PerformClick();
@@ -150,7 +138,7 @@ namespace LandaNia.Tests
                 FormMain form;
                 var archiveView = OpenWithArchive(out form, cards, archive);
                 var source = Ui.Get<ImageBrowserView>(form, "_ui_sourceView");
-                var items = Select(source, 0, 3);
+                var items = Ui.Select(source, 0, 3);
                 File.Delete(items[1].FileURLs[2]);
 
                 string details = null;

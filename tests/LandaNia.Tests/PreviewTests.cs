@@ -16,15 +16,6 @@ namespace LandaNia.Tests
             return File.ReadAllLines(file);
         }
 
-        static void Select(ListView view, params int[] indexes)
-        {
-            foreach (ListViewItem item in view.Items)
-            {
-                item.Selected = indexes.Contains(item.Index);
-            }
-            view.Focus();
-        }
-
         [Fact]
         public void PreviewOfAClipAndExportOfASplitChainStartTheExternalPrograms()
         {
@@ -36,13 +27,13 @@ namespace LandaNia.Tests
                 var form = Ui.OpenMain();
                 var source = SourceClipTests.ListCards(form, cards);
 
-                Select(source, 0);
+                Ui.Select(source, 0);
                 Ui.Call(form, "imageBrowserView_DoubleClick", source, EventArgs.Empty);
                 var expected = new[] { "-V", "-J" }.Concat(cards.Select(c => Cards.TrackFile(c, 12))).Concat(new[] { "01Q_0012.MP4" });
                 Assert.Equal(expected, StubArguments(stubOutput, "AvcHDPrvW").Select(a => a.EndsWith(".MP4") && a.Contains("/") ? Path.GetFullPath(a) : a));
 
                 // the second segment selected: its whole chain 13+14 goes out, one -Z group a track
-                Select(source, 2);
+                Ui.Select(source, 2);
                 Ui.Get<ToolStripMenuItem>(form, "ExportToolStripMenuItem").PerformClick();
                 expected = new[] { "-V", "-J" }
                     .Concat(cards.SelectMany((c, t) => new[] { "-Z2", Cards.TrackFile(c, 13), Cards.TrackFile(c, 14), "01" + "ABCD"[t] + "_0013+0014.MP4" }))
@@ -64,7 +55,7 @@ namespace LandaNia.Tests
                 var source = SourceClipTests.ListCards(form, cards);
                 Settings.Default.PlaybackApp = Path.Combine(stubOutput, "AvcHDPrvW.exe");
 
-                Select(source, 1);
+                Ui.Select(source, 1);
                 using (var watcher = new DialogWatcher(form))
                 {
                     Ui.Get<ToolStripMenuItem>(form, "PreviewToolStripMenuItem").PerformClick();

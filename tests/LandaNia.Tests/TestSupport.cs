@@ -103,6 +103,23 @@ namespace LandaNia.Tests
         }
 
         /// <summary>
+        /// Selects the clips at the indexes in a focused list, and returns what the list hands on
+        /// for them.
+        /// </summary>
+        public static List<ImageItem.ImageItem> Select(ImageBrowserView view, params int[] indexes)
+        {
+            foreach (ListViewItem item in view.Items)
+            {
+                item.Selected = indexes.Contains(item.Index);
+            }
+            view.Focus();
+            List<ImageItem.ImageItem> items;
+            List<string> paths;
+            view.GetSelectedItems(out items, out paths);
+            return items;
+        }
+
+        /// <summary>
         /// Opens FormMain on the stand-ins and default settings, and waits until its start-up
         /// search has ended.
         /// </summary>
