@@ -113,8 +113,6 @@ namespace LandaNia.Tests
                 var archiveView = OpenWithArchive(out form, cards, archive);
                 var source = Ui.Get<ImageBrowserView>(form, "_ui_sourceView");
                 Ui.Select(source, 1, 3);
-
-                source.Focus();
                 Ui.Get<ToolStripMenuItem>(form, "CopyToolStripMenuItem").PerformClick();
                 archiveView.Focus();
                 Ui.Get<ToolStripMenuItem>(form, "PasteToolStripMenuItem").PerformClick();

@@ -9,11 +9,14 @@ namespace LandaNia.Tests
 {
     public class PreviewTests
     {
+        /// <summary>
+        /// The arguments the stand-in recorded, its track paths made full as the test writes them.
+        /// </summary>
         static string[] StubArguments(string folder, string stub)
         {
             var file = Path.Combine(folder, stub + ".args");
             Ui.PumpUntil(() => File.Exists(file) && File.ReadAllText(file).EndsWith(".MP4\n"));
-            return File.ReadAllLines(file);
+            return File.ReadAllLines(file).Select(a => a.EndsWith(".MP4") && a.Contains("/") ? Path.GetFullPath(a) : a).ToArray();
         }
 
         [Fact]
@@ -30,7 +33,7 @@ namespace LandaNia.Tests
                 Ui.Select(source, 0);
                 Ui.Call(form, "imageBrowserView_DoubleClick", source, EventArgs.Empty);
                 var expected = new[] { "-V", "-J" }.Concat(cards.Select(c => Cards.TrackFile(c, 12))).Concat(new[] { "01Q_0012.MP4" });
-                Assert.Equal(expected, StubArguments(stubOutput, "AvcHDPrvW").Select(a => a.EndsWith(".MP4") && a.Contains("/") ? Path.GetFullPath(a) : a));
+                Assert.Equal(expected, StubArguments(stubOutput, "AvcHDPrvW"));
 
                 // the second segment selected: its whole chain 13+14 goes out, one -Z group a track
                 Ui.Select(source, 2);
@@ -38,7 +41,7 @@ namespace LandaNia.Tests
                 expected = new[] { "-V", "-J" }
                     .Concat(cards.SelectMany((c, t) => new[] { "-Z2", Cards.TrackFile(c, 13), Cards.TrackFile(c, 14), "01" + "ABCD"[t] + "_0013+0014.MP4" }))
                     .Concat(new[] { "01Q_0013+0014.MP4" });
-                Assert.Equal(expected, StubArguments(stubOutput, "AvcHD2HQV").Select(a => a.EndsWith(".MP4") && a.Contains("/") ? Path.GetFullPath(a) : a));
+                Assert.Equal(expected, StubArguments(stubOutput, "AvcHD2HQV"));
                 Ui.Close(form);
             });
         }

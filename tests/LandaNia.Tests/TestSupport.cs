@@ -120,8 +120,8 @@ namespace LandaNia.Tests
         }
 
         /// <summary>
-        /// Opens FormMain on the stand-ins and default settings, and waits until its start-up
-        /// search has ended.
+        /// Opens FormMain on the stand-ins and default settings, and lets its Load and Shown
+        /// handlers run.
         /// </summary>
         public static FormMain OpenMain()
         {
