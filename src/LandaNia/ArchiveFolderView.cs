@@ -103,8 +103,9 @@ namespace LandaNia
                                         (uint)Marshal.SizeOf(sfi),
                                         0x0301);
                     // 0x0301 asks for the icon, the display name and the small icon size. The icon
-                    // handle returned in sfi.hIcon is not destroyed here.
+                    // handle returned in sfi.hIcon is destroyed once it is copied to the bitmap.
                     icon = Icon.FromHandle(sfi.hIcon).ToBitmap();
+                    Win32.DestroyIcon(sfi.hIcon);
                     displayName = sfi.szDisplayName;
                 }
                 catch (System.Exception)

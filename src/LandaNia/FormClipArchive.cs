@@ -260,7 +260,8 @@ namespace LandaNia
 
                     var archiveFolderName = ImageItemHelper.GetArchiveFolderName(currentItem.FileURLs[0]);
 
-                    if (currentItem.IsFirstSegment)
+                    // A segment whose earlier part is not in the list starts a clip of its own.
+                    if (currentItem.IsFirstSegment || currentItem.PreviousImageItem == null)
                     {
                         // first segment
                         _currentFolderPath = Path.Combine(_archiveFolderPath, archiveFolderName);
@@ -373,6 +374,10 @@ namespace LandaNia
 
             if (e.Error != null)
             {
+                deleteFolderWithRetry(_deleteMarkFolderPath);
+
+                _progressTimer.Stop();
+
                 DialogResult = DialogResult.Abort;
                 Close();
 
@@ -405,12 +410,16 @@ namespace LandaNia
                     deleteFolderWithRetry(_deleteMarkFolderPath);
 
                     var errorItem = _imageItems[_currentItemIndex];
+                    // The clip's files already counted come off the progress with its items
+                    // below, 100 for each file before the failed one.
+                    _progressValue -= _currentFileIndex * 100;
 
                     // create error item add
                     while (errorItem.PreviousImageItem != null)
                     {
                         errorItem = errorItem.PreviousImageItem;
                         _currentItemIndex--;
+                        _progressValue -= 400;
                     }
 
                     while (true)

@@ -1112,8 +1112,8 @@ namespace LandaNia
 			if ( _clipSeacher != null && _clipSeacher.IsBusy )
 			{
 				// The old worker is cancelled and a new one is started. The old worker's
-				// completion sees Cancelled and drops its results, so stale results never reach
-				// the cleared view.
+				// completion is no longer the current searcher and is dropped, so stale results
+				// never reach the cleared view and the progress of the new search goes on.
 				_clipSeacher.CancelAsync();
 			}
 
@@ -1153,6 +1153,12 @@ namespace LandaNia
 		/// </summary>
 		private void _clipSeacher_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			//キャンセルされた古い検索の完了は捨てる
+			if ( sender != _clipSeacher )
+			{
+				return;
+			}
+
 			//進捗表示終了
 			_ui_sourceViewProgress.Visible = false;
 			_ui_sourceViewProgress.Stop();
@@ -1394,6 +1400,7 @@ namespace LandaNia
 
 						//Bitmap変換
 						sourceImage = Icon.FromHandle( sfi.hIcon ).ToBitmap();
+						Win32.DestroyIcon( sfi.hIcon );
 					}
 					catch { }
 

@@ -127,6 +127,33 @@ namespace LandaNia.Tests
         }
 
         [Fact]
+        public void SegmentWhoseFirstPartIsNotOnTheCardsIsArchivedAsAClipOfItsOwn()
+        {
+            // 14 and 23 go on from 13 and 22, which are not on the cards; 20 goes on in 21
+            var cards = Cards.Create(Repo.NewTempFolder(), new[] { 14, 13 }, new[] { 20, 0 }, new[] { 21, 20 }, new[] { 23, 22 });
+            var archive = Repo.NewTempFolder();
+            Ui.Run(() =>
+            {
+                FormMain form;
+                var archiveView = OpenWithArchive(out form, cards, archive);
+                var items = Ui.Select(Ui.Get<ImageBrowserView>(form, "_ui_sourceView"), 0, 1, 2, 3);
+                File.Delete(items[3].FileURLs[3]);
+
+                using (var watcher = new DialogWatcher(form))
+                {
+                    Drag(form, archiveView, items);
+                    Ui.PumpUntil(() => watcher.Seen.Count == 1);
+                    Assert.StartsWith("FormErrorMessage|", watcher.Seen[0]);
+                }
+                Ui.PumpUntil(() => archiveView.Items.Count == 3);
+                Assert.Equal(new[] { "01A_0014", "01A_0020", "01A_0021" }, archiveView.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.True(File.Exists(Path.Combine(archive, ImageItem.ImageItemHelper.GetArchiveFolderName(items[0].FileURLs[0]), "01D_0014.MP4")));
+                Assert.False(Directory.Exists(Path.Combine(archive, ImageItem.ImageItemHelper.GetArchiveFolderName(items[3].FileURLs[0]))));
+                Ui.Close(form);
+            });
+        }
+
+        [Fact]
         public void MissingTrackAbortsThatClipAndACopyAgainCopiesNothing()
         {
             var cards = Cards.Create(Repo.NewTempFolder(), SourceClipTests.Clips);

@@ -94,5 +94,26 @@ namespace LandaNia.Tests
             Assert.Equal(20, item.FileNumber);
             Assert.Equal(Resources.nothing_movie_small.Size, item.ThumbnailImage.Size);
         }
+
+        [Fact]
+        public void ClipOffTheFirstScreenKeepsItsBreakNumberAndAFileCutShortReadsAsNoAtoms()
+        {
+            var folder = Repo.NewTempFolder();
+            var urls = "ABCD".Select(c => Path.Combine(folder, "01" + c + "_0014.MP4")).ToArray();
+            foreach (var url in urls)
+            {
+                File.WriteAllBytes(url, Cards.Mp4(13, Color.Red, 1920));
+            }
+            var item = new ImageItem.ImageItem(urls);
+            item.createThumbnailImage();
+
+            // the thumbnail of the first screen stands for the set, this one is stepped over
+            Assert.Equal(13, item.FileBreakPrevousNumber);
+            Assert.Equal(Resources.nothing_movie_small.Size, item.ThumbnailImage.Size);
+
+            // a sifo too short to read
+            File.WriteAllBytes(urls[0], Cards.Atom("free", Cards.Atom("sifo", new byte[20])));
+            Assert.Null(new ImageItem.AtomInfoBuilder(urls[0]).ReadAtom());
+        }
     }
 }

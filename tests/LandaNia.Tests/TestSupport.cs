@@ -264,7 +264,10 @@ namespace LandaNia.Tests
             return Color.FromArgb(255, (number * 40) % 256, 100, 200);
         }
 
-        public static byte[] Mp4(int breakPrevious, Color thumbColor)
+        /// <summary>
+        /// positionX: where the clip stands in a multi-screen set (0 for the first screen).
+        /// </summary>
+        public static byte[] Mp4(int breakPrevious, Color thumbColor, int positionX = 0)
         {
             var sifo = new byte[60];
             sifo[8] = 0x0F;     // 3840
@@ -273,6 +276,9 @@ namespace LandaNia.Tests
             sifo[37] = (byte)(breakPrevious >> 8);
             sifo[38] = (byte)breakPrevious;
             var satt = new byte[20];
+            satt[11] = (byte)(positionX != 0 ? 1 : 0);
+            satt[16] = (byte)(positionX >> 8);
+            satt[17] = (byte)positionX;
 
             byte[] png;
             using (var image = new Bitmap(ThumbSize.Width, ThumbSize.Height))
@@ -285,14 +291,17 @@ namespace LandaNia.Tests
                 image.Save(stream, ImageFormat.Png);
                 png = stream.ToArray();
             }
+            // the four bytes before the image hold its length
             var thum = new byte[4 + png.Length];
+            thum[2] = (byte)(png.Length >> 8);
+            thum[3] = (byte)png.Length;
             Array.Copy(png, 0, thum, 4, png.Length);
 
             var free = Concat(Atom("sifo", sifo), Atom("satt", satt), Atom("thum", thum));
             return Concat(Atom("ftyp", Encoding.ASCII.GetBytes("mp42\0\0\0\0")), Atom("free", free), Atom("mdat", new byte[512 + breakPrevious]));
         }
 
-        static byte[] Atom(string type, byte[] payload)
+        public static byte[] Atom(string type, byte[] payload)
         {
             var size = payload.Length + 8;
             var header = new byte[] { (byte)(size >> 24), (byte)(size >> 16), (byte)(size >> 8), (byte)size };

@@ -77,11 +77,12 @@ namespace DormeLia.Utility
                     writer.WriteLine("========================");
                     writer.WriteLine("Exception {0:yyyy/MM/dd HH:mm:ss}", DateTime.Now);
 
+                    // 投げられていない例外には TargetSite が無く、Asm は空になる
                     var site = ex.TargetSite;
-                    var type = site.ReflectedType;
-                    var assembly = type.Assembly;
+                    var type = (site != null) ? site.ReflectedType : null;
+                    var assembly = (type != null) ? type.Assembly : null;
                     var entry = Assembly.GetEntryAssembly();
-                    writer.WriteLine("Asm:{0}", assembly.ToString());
+                    writer.WriteLine("Asm:{0}", assembly);
                     writer.WriteLine("App:{0}", entry.ToString());
 
                     writer.WriteLine(title);

@@ -300,7 +300,7 @@ namespace DormeLia.Utility
                                     {
                                         os += " Enterprise Edition";
                                     }
-                                    else if (o.wSuiteMask == OSInfo.VER_SUITE_BLADE)
+                                    else if ((o.wSuiteMask & OSInfo.VER_SUITE_BLADE) == OSInfo.VER_SUITE_BLADE)
                                     {
                                         os += " Web Edition";
                                     }
@@ -317,7 +317,7 @@ namespace DormeLia.Utility
                             // release suffix such as " 2008". Names built with it then carry no
                             // year.
                             server = string.Empty;
-                            if (o.dwPlatformId == OSInfo.VER_PLATFORM_WIN32_NT && o.dwMajorVersion >= 3)
+                            if (o.wProductType == OSInfo.VER_NT_WORKSTATION)
                             {
                                 // Minor versions other than 0 and 1 keep "Unknown Windows" and
                                 // still receive an edition, e.g. "Unknown Windows Professional
@@ -441,13 +441,13 @@ namespace DormeLia.Utility
                                         }
                                         break;
                                     case PRODUCT_MEDIUMBUSINESS_SERVER_MANAGEMENT:
-                                        os = "Windows Essential Business Server" + server + "Management Server";
+                                        os = "Windows Essential Business Server" + server + " Management Server";
                                         break;
                                     case PRODUCT_MEDIUMBUSINESS_SERVER_SECURITY:
-                                        os = "Windows Essential Business Server" + server + "Security Server";
+                                        os = "Windows Essential Business Server" + server + " Security Server";
                                         break;
                                     case PRODUCT_MEDIUMBUSINESS_SERVER_MESSAGING:
-                                        os = "Windows Essential Business Server" + server + "Messaging Server";
+                                        os = "Windows Essential Business Server" + server + " Messaging Server";
                                         break;
                                     // These three append to the base name, like the client
                                     // editions above.

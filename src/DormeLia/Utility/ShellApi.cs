@@ -121,7 +121,7 @@ namespace DormeLia.Utility
                 ShellApi.STRRET ret;
                 // A flags value of 0 requests the normal display name.
                 shellFolder.GetDisplayNameOf(hObj, 0, out ret);
-                ShellApi.StrRetToBuf(ref ret, pidl, strBuild, (uint)strBuild.Capacity);
+                ShellApi.StrRetToBuf(ref ret, hObj, strBuild, (uint)strBuild.Capacity);
             }
             catch (System.Exception)
             {
@@ -133,6 +133,12 @@ namespace DormeLia.Utility
                 {
                     Marshal.ReleaseComObject(shellFolder);
                     shellFolder = null;
+                }
+                if (hShellFolder != IntPtr.Zero)
+                {
+                    // SHBindToParent が返した参照も解放する
+                    Marshal.Release(hShellFolder);
+                    hShellFolder = IntPtr.Zero;
                 }
                 if (pidl != System.IntPtr.Zero)
                 {
@@ -159,6 +165,8 @@ namespace DormeLia.Utility
             IntPtr hObject;
             ShellApi.SHGetMalloc(out hObject);
             IMalloc malloc = (IMalloc)Marshal.GetTypedObjectForIUnknown(hObject, GetMallocType());
+            // ラッパーが参照を持つので、SHGetMalloc が返した参照は解放する
+            Marshal.Release(hObject);
             return malloc;
         }
 

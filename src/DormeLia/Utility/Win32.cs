@@ -19,7 +19,7 @@ namespace DormeLia.Utility
     }
 
     /// <summary>
-    /// shell32 の関数定義
+    /// shell32・user32 の関数定義
     /// </summary>
     public class Win32
     {
@@ -27,5 +27,9 @@ namespace DormeLia.Utility
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes,
             ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
+
+        // SHGetFileInfo が返したアイコンの破棄
+        [DllImport("user32.dll")]
+        public static extern bool DestroyIcon(IntPtr hIcon);
     }
 }

@@ -267,13 +267,16 @@ namespace LandaNia.ImageItem
         }
 
         /// <summary>
-        /// The return value of getAtomType is ignored, so a size-0 atom is treated as non-free with
-        /// length 0.
+        /// A size-0 atom is the last atom and runs to the end of the file, so it is treated as
+        /// non-free and the stream is moved to the end.
         /// </summary>
         private bool isFreeAtom(FileStream handle, out ulong length)
         {
             AtomPropertyType type;
-            getAtomType(handle, out type, out length);
+            if (!getAtomType(handle, out type, out length))
+            {
+                handle.Position = handle.Length;
+            }
 
             if (type == AtomPropertyType.AtomPropertyTypeFREE)
             {
@@ -324,8 +327,12 @@ namespace LandaNia.ImageItem
                             parseThum(thumBytes, ref info);
                             _parsedThum = true;
                         }
-                        // When the thumbnail is skipped, its payload is not stepped over, so the
-                        // next header is read from inside that payload.
+                        else
+                        {
+                            // 最初のファイル以外はサムネイルを読み飛ばす
+                            handle.Position += (long)length;
+                            _parsedThum = true;
+                        }
                         break;
 
                     default:
@@ -349,6 +356,9 @@ namespace LandaNia.ImageItem
         {
             bool found = false;
             atomInfo = new AtomInfo();
+            _parsedSinfo = false;
+            _parsedSatt = false;
+            _parsedThum = false;
             while (handle.Position < (long)fileSize)
             {
                 ulong length;
@@ -372,9 +382,8 @@ namespace LandaNia.ImageItem
                 }
                 else
                 {
-                    // A non-free atom, including one with size 0 and length 0, is skipped by its
-                    // payload length. A size-0 atom therefore leaves the position 8 bytes further
-                    // on.
+                    // A non-free atom is skipped by its payload length. A size-0 atom has
+                    // already moved the position to the end of the file.
                     long position = handle.Position;
                     position += (long)length;
                     handle.Position = position;
@@ -429,6 +438,8 @@ namespace LandaNia.ImageItem
                 }
                 catch (System.Exception)
                 {
+                    // 途中まで読んだアトム情報は返さない
+                    info = null;
                 }
             } while (false);
             return info;

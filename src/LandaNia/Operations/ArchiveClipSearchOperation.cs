@@ -44,7 +44,7 @@ namespace LandaNia.Operations
                 Array.Sort(urls, (x, y) => Path.GetFileName(x)[2].CompareTo(Path.GetFileName(y)[2]));
 
                 var imageItem = new ImageItem.ImageItem(urls);
-                imageItem.ToolTipText = imageItem.CreationDate.ToLongDateString() + imageItem.CreationDate.ToShortTimeString();
+                imageItem.ToolTipText = imageItem.CreationDate.ToLongDateString() + " " + imageItem.CreationDate.ToShortTimeString();
 
                 imageItems.Add(imageItem);
             }

@@ -126,7 +126,7 @@ namespace LandaNia.Operations
                     }
 
                     var imageItem = new ImageItem.ImageItem(urls);
-                    imageItem.ToolTipText = imageItem.CreationDate.ToLongDateString() + imageItem.CreationDate.ToShortTimeString();
+                    imageItem.ToolTipText = imageItem.CreationDate.ToLongDateString() + " " + imageItem.CreationDate.ToShortTimeString();
 
                     imageItems.Add(imageItem);
                 }

@@ -217,9 +217,10 @@ namespace LandaNia.Operations
                 {
                     FileInfo srcFi = new FileInfo(arg.SourceFilePath);
                     FileInfo destFi = new FileInfo(arg.DestinationFilePath);
-                    destFi.Attributes = srcFi.Attributes;
+                    // 読み取り専用にすると日時を書けないので、属性は最後に設定する
                     destFi.CreationTime = srcFi.CreationTime;
                     destFi.CreationTimeUtc = srcFi.CreationTimeUtc;
+                    destFi.Attributes = srcFi.Attributes;
                 }
                 catch(System.Exception)
                 {
