@@ -325,14 +325,13 @@ namespace LandaNia.ImageItem
                         {
                             byte[] thumBytes = reader.ReadBytes((int)length);
                             parseThum(thumBytes, ref info);
-                            _parsedThum = true;
                         }
                         else
                         {
                             // 最初のファイル以外はサムネイルを読み飛ばす
                             handle.Position += (long)length;
-                            _parsedThum = true;
                         }
+                        _parsedThum = true;
                         break;
 
                     default:
