@@ -93,14 +93,14 @@ namespace LandaNia
                 // A zero previous-break number marks a clip that starts in this file; a nonzero
                 // one is linked only when it equals the file number of the item just before it in
                 // list order.
-                if (imageItem.FileBreakPrevousNumber == 0)
+                if (imageItem.FileBreakPreviousNumber == 0)
                 {
                     // not split file
                     imageItem.IsFirstSegment = true;
                     imageItem.PreviousImageItem = null;
                     imageItem.NextImageItem = null;
                 }
-                else if (prevItem != null && imageItem.FileBreakPrevousNumber == prevItem.FileNumber)
+                else if (prevItem != null && imageItem.FileBreakPreviousNumber == prevItem.FileNumber)
                 {
                     // split file
                     imageItem.IsFirstSegment = false;

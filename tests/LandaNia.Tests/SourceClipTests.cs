@@ -90,7 +90,7 @@ namespace LandaNia.Tests
             var item = new ImageItem.ImageItem(urls);
             item.createThumbnailImage();
 
-            Assert.Equal(0, item.FileBreakPrevousNumber);
+            Assert.Equal(0, item.FileBreakPreviousNumber);
             Assert.Equal(20, item.FileNumber);
             Assert.Equal(Resources.nothing_movie_small.Size, item.ThumbnailImage.Size);
         }
@@ -108,7 +108,7 @@ namespace LandaNia.Tests
             item.createThumbnailImage();
 
             // the thumbnail of the first screen stands for the set, this one is stepped over
-            Assert.Equal(13, item.FileBreakPrevousNumber);
+            Assert.Equal(13, item.FileBreakPreviousNumber);
             Assert.Equal(Resources.nothing_movie_small.Size, item.ThumbnailImage.Size);
 
             // a sifo too short to read

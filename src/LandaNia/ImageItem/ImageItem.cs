@@ -71,7 +71,7 @@ namespace LandaNia.ImageItem
         /// <summary>
         /// 分割前のファイル番号（sifo）。アトムが読めない場合は0
         /// </summary>
-        public int FileBreakPrevousNumber
+        public int FileBreakPreviousNumber
         {
             get
             {

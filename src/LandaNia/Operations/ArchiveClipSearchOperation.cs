@@ -66,8 +66,8 @@ namespace LandaNia.Operations
 
                 imageItem.ItemIndex = itemIndex;
                 // linked as ClipSearchOperation does
-                var isSplit = imageItem.FileBreakPrevousNumber != 0;
-                var isLinked = isSplit && prevItem != null && imageItem.FileBreakPrevousNumber == prevItem.FileNumber;
+                var isSplit = imageItem.FileBreakPreviousNumber != 0;
+                var isLinked = isSplit && prevItem != null && imageItem.FileBreakPreviousNumber == prevItem.FileNumber;
 
                 imageItem.IsFirstSegment = !isSplit;
                 imageItem.PreviousImageItem = isLinked ? prevItem : null;

@@ -149,14 +149,14 @@ namespace LandaNia.Operations
 
                     imageItem.ItemIndex = itemIndex;
 
-                    if (imageItem.FileBreakPrevousNumber == 0)
+                    if (imageItem.FileBreakPreviousNumber == 0)
                     {
                         // not split file
                         imageItem.IsFirstSegment = true;
                         imageItem.PreviousImageItem = null;
                         imageItem.NextImageItem = null;
                     }
-                    else if (prevItem != null && imageItem.FileBreakPrevousNumber == prevItem.FileNumber)
+                    else if (prevItem != null && imageItem.FileBreakPreviousNumber == prevItem.FileNumber)
                     {
                         // split file
                         imageItem.IsFirstSegment = false;
