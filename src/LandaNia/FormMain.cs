@@ -875,19 +875,19 @@ namespace LandaNia
 				Bitmap manualSourceImage;
 
 				//{ビデオ}のパス取得
-				string documentsPath = string.Empty;
+				string videosPath = string.Empty;
 				StringBuilder pbuf = new StringBuilder( 262 );
-				// If the special folder lookup fails, documentsPath stays empty and the icon call
+				// If the special folder lookup fails, videosPath stays empty and the icon call
 				// works on the empty path.
 				if ( ShellApi.SHGetSpecialFolderPath(IntPtr.Zero, pbuf, ShellApi.CSIDL.CSIDL_MYVIDEO, false) )
 				{
-					documentsPath = pbuf.ToString();
+					videosPath = pbuf.ToString();
 				}
 
 				//{ビデオ}のアイコン取得
 				SHFILEINFO sfi = new SHFILEINFO();
 				Win32.SHGetFileInfo(
-					documentsPath,
+					videosPath,
 					0,
 					ref sfi,
 					(uint)Marshal.SizeOf(sfi),
@@ -924,14 +924,14 @@ namespace LandaNia
 			this.Visible = false;
 
 			//以下はCloseに対するキャンセル処理
-			if ( _clipSeacher != null && _clipSeacher.IsBusy )
+			if ( _clipSearcher != null && _clipSearcher.IsBusy )
 			{
 				// CancelAsync is sent only once. Later timer passes just wait for the worker to
 				// finish.
-				if ( !_clipSeacher.CancellationPending )
+				if ( !_clipSearcher.CancellationPending )
 				{
 					//非同期検索中ならキャンセルを発動し
-					_clipSeacher.CancelAsync();
+					_clipSearcher.CancelAsync();
 				}
 				//実際の終了処理は一定時間後に実施
 				e.Cancel = true;
@@ -1098,7 +1098,7 @@ namespace LandaNia
 			return ret;
 		}
 
-		private BackgroundWorker _clipSeacher;
+		private BackgroundWorker _clipSearcher;
 		private BackgroundWorker _archiveClipSearcher;
 		private Dictionary<string, string[]> _sourceVolumes;
 		private string _currentSourceKey;
@@ -1109,12 +1109,12 @@ namespace LandaNia
 		private void updateSourceView()
 		{
 			//実行中ならキャンセルする
-			if ( _clipSeacher != null && _clipSeacher.IsBusy )
+			if ( _clipSearcher != null && _clipSearcher.IsBusy )
 			{
 				// The old worker is cancelled and a new one is started. The old worker's
 				// completion is no longer the current searcher and is dropped, so stale results
 				// never reach the cleared view and the progress of the new search goes on.
-				_clipSeacher.CancelAsync();
+				_clipSearcher.CancelAsync();
 			}
 
 			//表示をクリア
@@ -1136,25 +1136,25 @@ namespace LandaNia
 				_ui_sourceViewProgress.Start();
 
 				//非同期にて検索を開始する
-				_clipSeacher = new BackgroundWorker();
-				_clipSeacher.WorkerSupportsCancellation = true;
+				_clipSearcher = new BackgroundWorker();
+				_clipSearcher.WorkerSupportsCancellation = true;
 				ClipSearchOperation searchOperation = new ClipSearchOperation();
-				_clipSeacher.DoWork += new DoWorkEventHandler( searchOperation.DoWork );
+				_clipSearcher.DoWork += new DoWorkEventHandler( searchOperation.DoWork );
 
-				_clipSeacher.RunWorkerCompleted +=
-					new RunWorkerCompletedEventHandler( _clipSeacher_RunWorkerCompleted );
+				_clipSearcher.RunWorkerCompleted +=
+					new RunWorkerCompletedEventHandler( _clipSearcher_RunWorkerCompleted );
 				// The worker receives the four-slot array itself, not a copy.
-				_clipSeacher.RunWorkerAsync( sourceList );
+				_clipSearcher.RunWorkerAsync( sourceList );
 			}
 		}
 
 		/// <summary>
 		/// 非同期検索が完了した際の、結果を処理する
 		/// </summary>
-		private void _clipSeacher_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		private void _clipSearcher_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			//キャンセルされた古い検索の完了は捨てる
-			if ( sender != _clipSeacher )
+			if ( sender != _clipSearcher )
 			{
 				return;
 			}
@@ -1406,8 +1406,8 @@ namespace LandaNia
 
 					// The item's Name is the key, so DropDownItems[key] can find it again after a
 					// refresh.
-					ToolStripMenuItem fileinfo = new ToolStripMenuItem( key, sourceImage, null, key );
-					fileinfo.Tag = key;	//カレントドライブを特定するために内部的に使う
+					ToolStripMenuItem sourceMenuItem = new ToolStripMenuItem( key, sourceImage, null, key );
+					sourceMenuItem.Tag = key;	//カレントドライブを特定するために内部的に使う
 					string[] paths = _sourceVolumes[ key ];
 					//改行区切りでDir表示
 					StringBuilder infoBuilder = new StringBuilder();
@@ -1418,9 +1418,9 @@ namespace LandaNia
 					infoBuilder.AppendLine( paths[ 2 ] );
 					infoBuilder.AppendLine( paths[ 3 ] );
 
-					fileinfo.ToolTipText = infoBuilder.ToString();
+					sourceMenuItem.ToolTipText = infoBuilder.ToString();
 
-					_ui_sourceSelect.DropDownItems.Add( fileinfo );
+					_ui_sourceSelect.DropDownItems.Add( sourceMenuItem );
 				}
 
 			}
