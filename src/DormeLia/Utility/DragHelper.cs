@@ -53,7 +53,7 @@ namespace DormeLia.Utility
 
         [DllImport("comctl32.dll", CharSet = CharSet.Auto)]
         public static extern bool ImageList_Destroy(
-            IntPtr imgaeList
+            IntPtr imageList
             );
         /// <summary>
         /// Returns a new image list handle, or zero on failure. The caller owns that handle and

@@ -101,7 +101,7 @@ namespace DormeLia.Utility
         {
             string areaPath = string.Empty;
             IMalloc malloc = null;
-            IntPtr hObj = IntPtr.Zero;
+            IntPtr pidlLast = IntPtr.Zero;
             IntPtr hShellFolder = IntPtr.Zero;
             IntPtr pidl = IntPtr.Zero;
             IShellFolder shellFolder = null;
@@ -110,9 +110,9 @@ namespace DormeLia.Utility
             {
                 malloc = GetMalloc();
                 ShellApi.SHGetFolderLocation(IntPtr.Zero, (int)folderType, IntPtr.Zero, 0, out pidl);
-                // hObj receives the last ID inside pidl, not a separate allocation, so it is never
-                // freed on its own.
-                ShellApi.SHBindToParent(pidl, ShellApi.ShellGuid.IID_IShellFolder, out hShellFolder, ref hObj);
+                // pidlLast receives the last ID inside pidl, not a separate allocation, so it is
+                // never freed on its own.
+                ShellApi.SHBindToParent(pidl, ShellApi.ShellGuid.IID_IShellFolder, out hShellFolder, ref pidlLast);
 
                 Type shellFolderType = GetShellFolderType();
                 object shellFolderObj = Marshal.GetTypedObjectForIUnknown(hShellFolder, shellFolderType);
@@ -120,8 +120,8 @@ namespace DormeLia.Utility
 
                 ShellApi.STRRET ret;
                 // A flags value of 0 requests the normal display name.
-                shellFolder.GetDisplayNameOf(hObj, 0, out ret);
-                ShellApi.StrRetToBuf(ref ret, hObj, strBuild, (uint)strBuild.Capacity);
+                shellFolder.GetDisplayNameOf(pidlLast, 0, out ret);
+                ShellApi.StrRetToBuf(ref ret, pidlLast, strBuild, (uint)strBuild.Capacity);
             }
             catch (System.Exception)
             {
