@@ -95,7 +95,7 @@ namespace LandaNia
                 try
                 {
                     SHFILEINFO sfi = new SHFILEINFO();
-                    uint fileAttributes = (uint)0;
+                    uint fileAttributes = 0;
                     // SHGFI_ICON | SHGFI_DISPLAYNAME | SHGFI_SMALLICON
                     Win32.SHGetFileInfo(path,
                                         fileAttributes,

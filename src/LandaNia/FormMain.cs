@@ -1337,7 +1337,7 @@ namespace LandaNia
 
 								//ABCD位置に応じて、フォルダパス格納
 								//A=0,B=1,C=2,D=3
-								int position = (int)directoryName.ToCharArray()[ 2 ] - (int)'A';
+								int position = directoryName[ 2 ] - 'A';
 								// The slot stores the drive root, not the clip folder, because the
 								// search operation works from the card roots.
 								sourceVolumes[ shortClipName ][ position ] =
@@ -2022,7 +2022,7 @@ namespace LandaNia
 
 				//起動するものは１種類だけ
 				Process.Start( Properties.Settings.Default.TranscodeApp,
-					processArguments.ToString() );
+					processArguments );
 			}
 			catch ( Exception )
 			{
@@ -2115,7 +2115,6 @@ namespace LandaNia
 		{
 			//Preview
 			bool enabled = false;
-			enabled = false;
 			//選択されていれば
 			if ( _ui_sourceView.Focused )
 			{
@@ -2175,7 +2174,6 @@ namespace LandaNia
 		{
 			//Copyが有効化
 			bool enabled = false;
-			enabled = false;
 			//選択されていれば
 			if ( _ui_sourceView.Focused )
 			{

@@ -337,9 +337,7 @@ namespace LandaNia.ImageItem
                     default:
                         {
                             // 不要なアトムはスキップ
-                            long position = handle.Position;
-                            position += (long)length;
-                            handle.Position = position;
+                            handle.Position += (long)length;
                         }
                         break;
                 }
@@ -383,9 +381,7 @@ namespace LandaNia.ImageItem
                 {
                     // A non-free atom is skipped by its payload length. A size-0 atom has
                     // already moved the position to the end of the file.
-                    long position = handle.Position;
-                    position += (long)length;
-                    handle.Position = position;
+                    handle.Position += (long)length;
                 }
                 if (checkParseFlag())
                 {
