@@ -349,7 +349,7 @@ namespace DormeLia.Utility
                                 }
                             }
 
-                            UInt32 pdwReturnedProductType = (UInt32)0;
+                            UInt32 pdwReturnedProductType = 0;
                             // The service-pack fields widen from UInt16 to int implicitly. If the
                             // call fails, the base name is returned unchanged, e.g. "Windows 7".
                             if (GetProductInfo((int)o.dwMajorVersion, (int)o.dwMinorVersion, o.wServicePackMajor, o.wServicePackMinor, out pdwReturnedProductType))
